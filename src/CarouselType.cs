@@ -1,0 +1,6 @@
+public enum CarouselType
+{
+	CrossPromo,
+	Sale,
+	RateApp
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Another game that the lobby promotes.
+/// </summary>
+public class CrossPromotion
+{
+}
