@@ -24,10 +24,11 @@ public class StatsManager
 	/// </summary>
 	public void AppendHeartbeatStatsData(string key, string value, int count)
 	{
+		string tally = key + value;
 		int total;
-		Heartbeat.TryGetValue(key + value, out total);
-		Heartbeat[key + value] = total + count;
-		Debug.Log("Heartbeat " + key + value + ": " + Heartbeat[key + value]);
+		Heartbeat.TryGetValue(tally, out total);
+		Heartbeat[tally] = total + count;
+		Debug.Log("Heartbeat " + tally + ": " + Heartbeat[tally]);
 	}
 
 	public Dictionary<string, object> BuildPlayerStateStats()
