@@ -63,7 +63,7 @@ public class FBFriendCell : MonoBehaviour
 		{
 			yield return www;
 			
-			if (callback != null) callback(www.texture);
+			if (callback != null) callback(string.IsNullOrEmpty(www.error) ? www.texture : null);
 		}
 		PendingProfilePictures.Remove(url);
 	}

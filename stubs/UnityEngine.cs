@@ -384,6 +384,7 @@ namespace UnityEngine
 	public class WWW : IDisposable
 	{
 		public Texture2D texture { get; private set; }
+		public string error { get; private set; }
 
 		public WWW(string url)
 		{
@@ -395,8 +396,10 @@ namespace UnityEngine
 					new HttpClient().GetByteArrayAsync(url).Wait();
 				texture = new Texture2D { name = url };
 			}
-			catch (Exception)
+			catch (Exception e)
 			{
+				error = e.Message;
+				texture = new Texture2D { name = "?" };
 			}
 		}
 
