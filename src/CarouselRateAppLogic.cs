@@ -11,9 +11,9 @@ public class CarouselRateAppLogic : MonoBehaviour
 
 	private void Start()
 	{
-		tk2dUIItem idiom = GetComponent<tk2dUIItem>();
-		if (idiom != null)
-			idiom.OnClick += this.OnClick;
+		tk2dUIItem item = GetComponent<tk2dUIItem>();
+		if (item != null)
+			item.OnClick += this.OnClick;
 	}
 
 	#endregion
