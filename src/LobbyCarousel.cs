@@ -81,7 +81,7 @@ public class LobbyCarousel : MonoBehaviour
 				int experimentValue = UserManager.Instance.GetExperiment(item.Experiment);
 				if (item.Variant == -1)
 				{
-					//-1 means show if we're included in the experiment at all. so just check if we belong to any ally group
+					//-1 means show if we're included in the experiment at all. so just check if we belong to any group
 					if (experimentValue == 0)
 						continue;
 				}
