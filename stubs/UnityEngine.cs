@@ -379,7 +379,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Reads a file: or http: URL at once; its texture is null where the URL can't be read.
+	/// Reads a file: or http: URL at once; where it can't be read, error says why and texture is a "?" placeholder.
 	/// </summary>
 	public class WWW : IDisposable
 	{
